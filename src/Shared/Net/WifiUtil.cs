@@ -1,0 +1,35 @@
+using System;
+using NetworkExtension;
+using Foundation;
+using CoreFoundation;
+namespace Shared.Net
+{
+	public class WifiUtil
+	{
+		static WifiUtil ourInstance = new WifiUtil ();
+			
+		public void ConnectToWifi (Action<bool> action, string wifiName, string wifiPwd = null)
+		{
+				var hotspotConfiguration = new NEHotspotConfiguration (wifiName, wifiPwd, false);
+				// The completion reports success as a null error; "already associated" is treated
+				// as success too, so reconnecting to the current network is not reported as a
+				// failure.
+				NEHotspotConfigurationManager.SharedManager.ApplyConfiguration (hotspotConfiguration, (obj) => {
+				// Skipped when action is null; the configuration is still applied.
+				if (action != null) {
+					if (obj == null || obj.ToString ().Contains ("already associated"))
+						action (true);
+					else
+						action (false);
+				}
+			});
+		}
+
+		/// <summary>
+		/// 获取类的唯一实例
+		/// </summary>
+		public static WifiUtil Instance {
+			get { return ourInstance; }
+		}
+	}
+}
