@@ -1,11 +1,9 @@
 using System;
 
 using UIKit;
-using UserNotifications;
 
 using Foundation;
 using ObjCRuntime;
-using AVFoundation;
 using System.Runtime.InteropServices;
 using CoreAnimation;
 using CoreGraphics;

@@ -728,7 +728,7 @@ namespace Shared
             if (UIDevice.CurrentDevice.CheckSystemVersion(11, 0))
             {
                 uiView.Layer.CornerRadius = mAloneRadius;
-                uiView.Layer.MaskedCorners = CornerID;
+                uiView.Layer.MaskedCorners = (CACornerMask)CornerID;
             }
             else
             {

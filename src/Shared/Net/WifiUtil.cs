@@ -1,7 +1,6 @@
 using System;
 using NetworkExtension;
 using Foundation;
-using CoreFoundation;
 namespace Shared.Net
 {
 	public class WifiUtil

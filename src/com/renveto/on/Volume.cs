@@ -1,5 +1,4 @@
 using System;
-using AVFoundation;
 using Foundation;
 using MediaPlayer;
 using Shared;

@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using Foundation;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace App.Tests
+{
+    static class TestSupport
+    {
+        /// <summary>
+        /// Gives the app a home of its own before any of its code runs: RootPath and the Caches
+        /// folder lie under it.
+        /// </summary>
+        [ModuleInitializer]
+        internal static void NewHome()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "app-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("HOME", home);
+        }
+
+        internal static string Home
+        {
+            get { return Environment.GetEnvironmentVariable("HOME"); }
+        }
+
+        internal static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Runs the main run loop on this thread for a while.
+        /// </summary>
+        internal static void Pump(double seconds = 0.05)
+        {
+            NSRunLoop.Main.RunUntil(NSDate.FromTimeIntervalSinceNow(seconds));
+        }
+    }
+}
