@@ -13,20 +13,15 @@ namespace App.Tests
     static class TestSupport
     {
         /// <summary>
-        /// Gives the app a home of its own before any of its code runs: RootPath and the Caches
-        /// folder lie under it.
+        /// Gives the app a home of its own before any of its code runs: RootPath, its Documents
+        /// folder, and the Caches folder lie under it.
         /// </summary>
         [ModuleInitializer]
         internal static void NewHome()
         {
             string home = Path.Combine(Path.GetTempPath(), "app-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(home);
+            Directory.CreateDirectory(Path.Combine(home, "Documents"));
             Environment.SetEnvironmentVariable("HOME", home);
-        }
-
-        internal static string Home
-        {
-            get { return Environment.GetEnvironmentVariable("HOME"); }
         }
 
         internal static int FreePort()
