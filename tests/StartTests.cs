@@ -43,37 +43,37 @@ namespace App.Tests
             Assert.Equal("音乐服务停止!", app.StandardOutput.ReadToEnd().Trim());
         }
 
-        [Fact]
-        public async Task LaunchShowsTheMainPageAndServes()
+        /// <summary>
+        /// Launches the app as iOS does and waits until its music server serves a cached file.
+        /// </summary>
+        static async Task<AppDelegate> launch()
         {
             Server.Port = TestSupport.FreePort();
             AppDelegate appDelegate = new AppDelegate();
             Assert.True(appDelegate.FinishedLaunching(UIApplication.SharedApplication, null));
+            string caches = NSSearchPath.GetDirectories(NSSearchPathDirectory.CachesDirectory, NSSearchPathDomain.User, true)[0];
+            File.WriteAllText(Path.Combine(caches, "start.mp3"), "started");
+            using HttpClient client = new HttpClient();
+            Assert.Equal("started", await ServerTests.Fetch(client, "start.mp3"));
+            return appDelegate;
+        }
+
+        [Fact]
+        public async Task LaunchShowsTheMainPageAndServes()
+        {
+            AppDelegate appDelegate = await launch();
+            appDelegate.WillTerminate(UIApplication.SharedApplication);
             UIView root = UIApplication.SharedApplication.KeyWindow.RootViewController.View;
             Assert.Same(root, Application.RootFrameLayout);
             Assert.Same(root, Application.MainPage.RealView.Superview);
             Assert.Equal(375, Application.MainPage.Width);
             Assert.Equal(812, Application.MainPage.Height);
-
-            string caches = NSSearchPath.GetDirectories(NSSearchPathDirectory.CachesDirectory, NSSearchPathDomain.User, true)[0];
-            File.WriteAllText(Path.Combine(caches, "start.mp3"), "started");
-            using HttpClient client = new HttpClient();
-            try
-            {
-                Assert.Equal("started", await ServerTests.Fetch(client, "start.mp3"));
-            }
-            finally
-            {
-                appDelegate.WillTerminate(UIApplication.SharedApplication);
-            }
         }
 
         [Fact]
-        public void VolumeBridgesTheSystemSlider()
+        public async Task VolumeBridgesTheSystemSlider()
         {
-            Server.Port = TestSupport.FreePort();
-            AppDelegate appDelegate = new AppDelegate();
-            appDelegate.FinishedLaunching(UIApplication.SharedApplication, null);
+            AppDelegate appDelegate = await launch();
             appDelegate.WillTerminate(UIApplication.SharedApplication);
             UISlider slider = (UISlider)BaseViewController.MPVolumeView.Subviews[0];
             int reported = -1;

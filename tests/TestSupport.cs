@@ -3,7 +3,10 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
+using CoreGraphics;
 using Foundation;
+using Shared;
+using UIKit;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -31,6 +34,16 @@ namespace App.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             return port;
+        }
+
+        /// <summary>
+        /// Sets a new root view of 375x812 points on this thread, as the root screen does, and
+        /// gives its main page.
+        /// </summary>
+        internal static FrameLayout NewPage()
+        {
+            Application.RootFrameLayout = new UIView(new CGRect(0, 0, 375, 812));
+            return Application.MainPage;
         }
 
         /// <summary>

@@ -78,6 +78,7 @@ namespace Shared
             CGRect frame = new CGRect(X, Y, 10, 10);
             uiWebView = new InnerWKWebView(this, frame, configuration);
             uiWebView.ScrollView.Bounces = false;
+            uiWebView.NavigationDelegate = new OnWKNavigationDelegate(this);
             // The handler name must match the name page script posts to:
             // window.webkit.messageHandlers.call.
             configuration.UserContentController.AddScriptMessageHandler(uiWebView, "call");
