@@ -33,7 +33,7 @@ namespace Shared
 
         /// <summary>
         /// Major number from the model code, for example "iPhone10,3" gives 10. A code that does
-        /// not parse gives 0, because TryParse overwrites the 1.0 default.
+        /// not parse gives 1.0, as a missing model does.
         /// </summary>
         public static double PhoneType
         {
@@ -46,7 +46,10 @@ namespace Shared
                 }
                 var modelStr = modelCode.Replace("iPhone", "").Split(',')[0];
                 var model = 1.0;
-                double.TryParse(modelStr, out model);
+                if (!double.TryParse(modelStr, out model))
+                {
+                    return 1.0;
+                }
                 return model;
             }
         }
@@ -351,15 +354,15 @@ namespace Shared
         }
 
         /// <summary>
-        /// With isBlack true this sets LightContent, which gives light text; false sets Default.
+        /// With isBlack true this sets Default, which gives dark text; false sets LightContent.
         /// </summary>
         public static void SetStatusBarTextBlack(bool isBlack) {
             if (isBlack)
             {
-                UIApplication.SharedApplication.StatusBarStyle = UIStatusBarStyle.LightContent;
+                UIApplication.SharedApplication.StatusBarStyle = UIStatusBarStyle.Default;
             }
             else {
-                UIApplication.SharedApplication.StatusBarStyle = UIStatusBarStyle.Default;
+                UIApplication.SharedApplication.StatusBarStyle = UIStatusBarStyle.LightContent;
             }
 
           
