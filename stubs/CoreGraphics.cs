@@ -71,12 +71,6 @@ namespace CoreGraphics
 
     public class CGPath
     {
-        public CGPath(CGRect rect)
-        {
-            BoundingBox = rect;
-        }
-
-        public CGRect BoundingBox { get; }
     }
 
     /// <summary>

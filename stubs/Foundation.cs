@@ -231,15 +231,11 @@ namespace Foundation
 
     public class NSNotification : NSObject
     {
-        public NSNotification(NSString name, NSObject obj, NSDictionary userInfo)
+        public NSNotification(NSDictionary userInfo)
         {
-            Name = name.ToString();
-            Object = obj;
             UserInfo = userInfo;
         }
 
-        public string Name { get; }
-        public NSObject Object { get; }
         public NSDictionary UserInfo { get; }
     }
 
@@ -263,7 +259,7 @@ namespace Foundation
         /// </summary>
         public void PostNotificationName(string aName, NSObject anObject, NSDictionary aUserInfo)
         {
-            NSNotification notification = new NSNotification(new NSString(aName), anObject, aUserInfo);
+            NSNotification notification = new NSNotification(aUserInfo);
             List<Action<NSNotification>> handlers;
             lock (observers)
             {

@@ -87,16 +87,12 @@ namespace UIKit
     public enum UIViewAnimationCurve : long
     {
         EaseInOut,
-        EaseIn,
-        EaseOut,
-        Linear,
     }
 
     public enum UIViewAnimationTransition : long
     {
-        None,
-        FlipFromLeft,
-        FlipFromRight,
+        FlipFromLeft = 1,
+        FlipFromRight = 2,
     }
 
     public delegate void UICompletionHandler(bool finished);
@@ -272,7 +268,7 @@ namespace UIKit
     {
         public static UIBezierPath FromRoundedRect(CGRect rect, UIRectCorner corners, CGSize radii)
         {
-            return new UIBezierPath { CGPath = new CGPath(rect) };
+            return new UIBezierPath { CGPath = new CGPath() };
         }
 
         public CGPath CGPath { get; private set; }
@@ -378,8 +374,7 @@ namespace UIKit
     public enum UIApplicationState : long
     {
         Active,
-        Inactive,
-        Background,
+        Background = 2,
     }
 
     public enum UIStatusBarStyle : long
