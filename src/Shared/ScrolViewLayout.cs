@@ -16,12 +16,9 @@ namespace Shared
             uiView = realViewGroup = new UIScrollView();
         }
 
-        public override void AddChildren(View view)
-        {
-            base.AddChildren(view);
-            ReLocation();
-        }
-
+        /// <summary>
+        /// An added child restacks the children as its size is applied; a removed one does so here.
+        /// </summary>
         public override void Remove(View view)
         {
             base.Remove(view);
