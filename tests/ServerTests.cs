@@ -33,7 +33,7 @@ namespace App.Tests
         [Fact]
         public async Task ServesCachedFilesUntilStopped()
         {
-            string caches = NSSearchPath.GetDirectories(NSSearchPathDirectory.CachesDirectory, NSSearchPathDomain.User, true)[0];
+            string caches = TestSupport.Caches;
             File.WriteAllText(Path.Combine(caches, "song.mp3"), "music");
             File.WriteAllText(Path.Combine(caches, "..", "secret"), "private");
             Server.Port = TestSupport.FreePort();

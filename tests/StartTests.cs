@@ -51,7 +51,7 @@ namespace App.Tests
             Server.Port = TestSupport.FreePort();
             AppDelegate appDelegate = new AppDelegate();
             Assert.True(appDelegate.FinishedLaunching(UIApplication.SharedApplication, null));
-            string caches = NSSearchPath.GetDirectories(NSSearchPathDirectory.CachesDirectory, NSSearchPathDomain.User, true)[0];
+            string caches = TestSupport.Caches;
             File.WriteAllText(Path.Combine(caches, "start.mp3"), "started");
             using HttpClient client = new HttpClient();
             Assert.Equal("started", await ServerTests.Fetch(client, "start.mp3"));

@@ -27,6 +27,14 @@ namespace App.Tests
             Environment.SetEnvironmentVariable("HOME", home);
         }
 
+        /// <summary>
+        /// The Caches folder that the music server serves from.
+        /// </summary>
+        internal static string Caches
+        {
+            get { return NSSearchPath.GetDirectories(NSSearchPathDirectory.CachesDirectory, NSSearchPathDomain.User, true)[0]; }
+        }
+
         internal static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using CoreAnimation;
 using CoreGraphics;
 using Foundation;
 using Shared;
 using UIKit;
-using WebKit;
 using Xunit;
 
 namespace App.Tests
@@ -122,6 +120,14 @@ namespace App.Tests
             Assert.Equal(100, (int)((UIScrollView)horizontal.RealView).ContentSize.Width);
         }
 
+        /// <summary>
+        /// The angle the view is turned by, in whole degrees.
+        /// </summary>
+        static double degrees(View view)
+        {
+            return Math.Round(Math.Atan2(view.RealView.Transform.B, view.RealView.Transform.A) * 180 / Math.PI);
+        }
+
         static void touch(Action<NSSet, UIEvent> phase, View view, int x, int y)
         {
             phase(new NSSet(new UITouch(view.RealView, new CGPoint(x, y))), new UIEvent());
@@ -178,7 +184,7 @@ namespace App.Tests
             Assert.Equal(CACornerMask.MinXMinYCorner | CACornerMask.MaxXMinYCorner, layer.MaskedCorners);
 
             view.SetRotation(270);
-            Assert.Equal(-90, Math.Round(Math.Atan2(view.RealView.Transform.B, view.RealView.Transform.A) * 180 / Math.PI));
+            Assert.Equal(-90, degrees(view));
 
             view.SetViewShadow(true, 7);
             Assert.Equal((0, 7, 0.5f, false), ((int)layer.ShadowOffset.Width, (int)layer.ShadowOffset.Height, layer.ShadowOpacity, view.RealView.ClipsToBounds));
@@ -198,7 +204,7 @@ namespace App.Tests
                 Assert.Equal(new CGRect(0, 100, 100, 50), view.RealView.Frame);
             }
             view.Animate = Animate.Rotation;
-            Assert.Equal(90, Math.Round(Math.Atan2(view.RealView.Transform.B, view.RealView.Transform.A) * 180 / Math.PI));
+            Assert.Equal(90, degrees(view));
             view.RemoveFromParent();
         }
 
