@@ -18,7 +18,12 @@ namespace Foundation
             NSRunLoop.Main.Post(action, 0);
         }
 
-        public virtual void Dispose()
+        public void Dispose()
+        {
+            Dispose(true);
+        }
+
+        protected virtual void Dispose(bool disposing)
         {
         }
     }

@@ -7,9 +7,20 @@ namespace NetworkExtension
 {
     public class NEHotspotConfiguration : NSObject
     {
-        public NEHotspotConfiguration(string ssid, string passphrase, bool isWep)
+        /// <summary>
+        /// An open network.
+        /// </summary>
+        public NEHotspotConfiguration(string ssid)
         {
             Ssid = ssid;
+        }
+
+        /// <summary>
+        /// A WEP or WPA network; the passphrase is required.
+        /// </summary>
+        public NEHotspotConfiguration(string ssid, string passphrase, bool isWep) : this(ssid)
+        {
+            ArgumentNullException.ThrowIfNull(passphrase);
         }
 
         public string Ssid { get; }

@@ -45,6 +45,11 @@ namespace WebKit
             handlers.Add(name, scriptMessageHandler);
         }
 
+        public void RemoveScriptMessageHandler(string name)
+        {
+            handlers.Remove(name);
+        }
+
         /// <summary>
         /// What a page's window.webkit.messageHandlers[name].postMessage(body) does: the handler
         /// of that name receives the message.

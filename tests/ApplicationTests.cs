@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using CoreGraphics;
 using CoreLocation;
@@ -76,12 +77,21 @@ namespace App.Tests
             try
             {
                 Application.RunOnMainThread(() => throw new InvalidOperationException("boom"));
+                Assert.Equal("boom", reported.Message);
+
+                // Before the root view is set, a call from another thread reports there that
+                // the main thread cannot be reached.
+                typeof(Application).GetField("rootFrameLayout", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                other = new Thread(() => Application.RunOnMainThread(() => ranOn.Add(0)));
+                other.Start();
+                other.Join();
+                Assert.IsType<NullReferenceException>(reported);
             }
             finally
             {
                 CommonClass.ExcptionEvent = hook;
+                TestSupport.NewPage();
             }
-            Assert.Equal("boom", reported.Message);
         }
 
         [Fact]
@@ -169,8 +179,9 @@ namespace App.Tests
             WifiUtil.Instance.ConnectToWifi(results.Add, "Speaker-" + Guid.NewGuid(), "secret");
             WifiUtil.Instance.ConnectToWifi(results.Add, "Home", "secret");
             WifiUtil.Instance.ConnectToWifi(results.Add, "Home", "secret");
+            WifiUtil.Instance.ConnectToWifi(results.Add, "Open");
             WifiUtil.Instance.ConnectToWifi(results.Add, "");
-            Assert.Equal(new[] { true, true, true, false }, results);
+            Assert.Equal(new[] { true, true, true, true, false }, results);
         }
     }
 }

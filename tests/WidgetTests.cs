@@ -43,6 +43,9 @@ namespace App.Tests
             NSDictionary body = NSDictionary.FromObjectsAndKeys(new NSObject[] { new NSString("play"), new NSNumber(3) }, new NSObject[] { new NSString("action"), new NSString("id") });
             real.Configuration.UserContentController.PostMessage(new WKScriptMessage("call", body));
             Assert.Equal(new Dictionary<string, string> { ["action"] = "play", ["id"] = "3" }, received);
+            received = null;
+            real.Configuration.UserContentController.PostMessage(new WKScriptMessage("call", new NSString("play")));
+            Assert.Null(received);
         }
 
         [Fact]

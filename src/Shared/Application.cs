@@ -167,8 +167,9 @@ namespace Shared
             catch (Exception e)
             {
                 // Exceptions are reported on the main thread; a failure while reporting is only
-                // written to the console.
-                RunOnMainThread(() =>
+                // written to the console. Before RootFrameLayout is set the main thread cannot be
+                // reached, so the report is made on this thread.
+                Action report = () =>
                 {
                     try
                     {
@@ -178,7 +179,15 @@ namespace Shared
                     {
                         Console.WriteLine("主线程异常：" + exx.Message);
                     }
-                });
+                };
+                if (RootFrameLayout == null)
+                {
+                    report();
+                }
+                else
+                {
+                    RunOnMainThread(report);
+                }
             }
 
         }

@@ -439,10 +439,14 @@ namespace Shared
                                 {
                                     Thread.Sleep(800);
                                     // isUp is set by Up or Cancel on the touch thread. A release
-                                    // within 800 ms therefore cancels the long press.
-                                    if(!isUp)
+                                    // within 800 ms therefore cancels the long press; the lock
+                                    // keeps a release at the same moment from running Up as well.
+                                    lock (this)
                                     {
-                                        longClicked = true;
+                                        longClicked = !isUp;
+                                    }
+                                    if (longClicked)
+                                    {
                                         Application.RunOnMainThread(() =>
                                         {
                                             MouseLongEventHandler.Invoke(this, new MouseEventArgs() { X = (int)point.X, Y = (int)point.Y });
@@ -452,14 +456,20 @@ namespace Shared
                                 thread.IsBackground = true;
                                 thread.Start();
                             }
-                            catch { }
+                            catch (Exception e)
+                            {
+                                CommonClass.ExcptionEvent(e);
+                            }
                         }
                         break;
                     case EventActions.Move:
                         MouseMoveEventHandler?.Invoke(this, new MouseEventArgs() { X = (int)point.X, Y = (int)point.Y });
                         break;
                     case EventActions.Up:
-                        isUp = true;
+                        lock (this)
+                        {
+                            isUp = true;
+                        }
                         // The release point is tested against the layer. Inside calls MouseUp;
                         // outside calls MouseUpOutside.
                         bool isTouchInner = uiView.Layer.Contains(point);
@@ -654,7 +664,11 @@ namespace Shared
                         System.Threading.Tasks.Task.Run(() => { Thread.Sleep(1); Application.RunOnMainThread(() => { UIView.BeginAnimations(""); UIView.SetAnimationCurve(0); UIView.SetAnimationDuration(1.0); UIView.SetAnimationTransition(UIViewAnimationTransition.FlipFromRight, RealView, true); UIView.CommitAnimations(); }); });
                         break;
                     case Animate.Rotation:
-                        rotation();
+                        // A running rotation goes on; a second one would stack on it.
+                        if (!isRotating)
+                        {
+                            rotation();
+                        }
                         break;
                     default:
                         break;
@@ -662,12 +676,14 @@ namespace Shared
             }
         }
 
+        bool isRotating;
         /// <summary>
         /// Turns the view a quarter turn every 4 seconds, and keeps repeating for as long as the
         /// view stays under a RootView.
         /// </summary>
         private void rotation()
         {
+            isRotating = true;
             UIView.Animate(4, 0, UIViewAnimationOptions.CurveLinear, () =>
             {
                 RealView.Transform = CGAffineTransform.Rotate(RealView.Transform, (float)Math.PI / 2);
@@ -676,6 +692,10 @@ namespace Shared
                 if (IsCanRefresh)
                 {
                     rotation();
+                }
+                else
+                {
+                    isRotating = false;
                 }
             });
         }

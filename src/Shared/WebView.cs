@@ -29,13 +29,13 @@ namespace Shared
 
             public void DidReceiveScriptMessage(WKUserContentController userContentController, WKScriptMessage message)
             {
-                // Only the "call" channel is handled. The body is expected to be a dictionary, and
+                // Only the "call" channel is handled. A body that is not a dictionary is ignored;
                 // its keys and values are passed on as strings, with null values kept as null.
                 if (message.Name == "call")
                 {
                     if (message.Body != null)
                     {
-                        NSDictionary dictionary = (NSDictionary)message.Body;
+                        NSDictionary dictionary = message.Body as NSDictionary;
                         if (dictionary != null)
                         {
                             Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -48,6 +48,20 @@ namespace Shared
                         }
                     }
                 }
+            }
+
+            /// <summary>
+            /// The content controller holds its handler, this view, strongly, and the view holds
+            /// the controller through its configuration; taking the handler off on dispose lets
+            /// both be freed.
+            /// </summary>
+            protected override void Dispose(bool disposing)
+            {
+                if (disposing)
+                {
+                    Configuration.UserContentController.RemoveScriptMessageHandler("call");
+                }
+                base.Dispose(disposing);
             }
         }
 

@@ -9,7 +9,8 @@ namespace Shared.Net
 			
 		public void ConnectToWifi (Action<bool> action, string wifiName, string wifiPwd = null)
 		{
-				var hotspotConfiguration = new NEHotspotConfiguration (wifiName, wifiPwd, false);
+				// Without a password the network is an open one.
+				var hotspotConfiguration = wifiPwd == null ? new NEHotspotConfiguration (wifiName) : new NEHotspotConfiguration (wifiName, wifiPwd, false);
 				// The completion reports success as a null error; "already associated" is treated
 				// as success too, so reconnecting to the current network is not reported as a
 				// failure.
