@@ -79,6 +79,10 @@ namespace App.Tests
             int reported = -1;
             Volume.VolumeChange = value => reported = value;
 
+            Volume.MusicVolume = 30;
+            Assert.Equal(0.3f, slider.Value);
+            postSystemVolume(0.3, "Audio/Video");
+            Assert.Equal(-1, reported);
             Volume.MusicVolume = 50;
             Assert.Equal(0.5f, slider.Value);
             postSystemVolume(0.5, "Audio/Video");
@@ -90,6 +94,8 @@ namespace App.Tests
             Assert.Equal(0.5f, slider.Value);
 
             postSystemVolume(0.7, "Ringtone");
+            NSNotificationCenter.DefaultCenter.PostNotificationName(volumeNotification, null, NSDictionary.FromObjectsAndKeys(
+                new NSObject[] { new NSNumber(0.6) }, new NSObject[] { new NSString("AVSystemController_AudioVolumeNotificationParameter") }));
             UIApplication.SharedApplication.ApplicationState = UIApplicationState.Background;
             postSystemVolume(0.9, "Audio/Video");
             UIApplication.SharedApplication.ApplicationState = UIApplicationState.Active;

@@ -46,6 +46,9 @@ namespace com.renveto.on
                 }
                 catch (Exception ex)
                 {
+                    // A listener that failed to start is dropped, so a later Start tries again.
+                    listener?.Close();
+                    listener = null;
                     RENVETOUtils.WriteLine("音乐服务启动失败!" + ex.Message);
                 }
             });

@@ -57,12 +57,13 @@ namespace com.renveto.on {
                 // Reports only while the app is active, state 0, and only for the Audio/Video
                 // category.
                 if (UIApplication.SharedApplication.ApplicationState != 0
-                    || "Audio/Video" != obj.UserInfo.ObjectForKey(new NSString("AVSystemController_AudioCategoryNotificationParameter")).ToString()
+                    || "Audio/Video" != obj.UserInfo.ObjectForKey(new NSString("AVSystemController_AudioCategoryNotificationParameter"))?.ToString()
                 ) {
                     return;
                 }
                 // Set before the null check, so even an unreadable notification starts the 2
-                // second block on MusicVolume.
+                // second block on MusicVolume; the echo of the app's own setting puts it back.
+                var lastChange = dateTime;
                 dateTime = DateTime.Now;
                 var value = obj.UserInfo.ObjectForKey(new NSString("AVSystemController_AudioVolumeNotificationParameter"));
                 if (value == null) {
@@ -76,8 +77,12 @@ namespace com.renveto.on {
 
 
                     // Skips the echo of the app's own slider change, because beforeVolume holds
-                    // the 0 to 1 value it set.
-                    if (VolumeChange != null && beforeVolume * 100 != vol) {
+                    // the 0 to 1 value it set; rounded as vol is, so 0.3 matches 30.
+                    bool isEcho = Math.Round(beforeVolume * 100, 2, MidpointRounding.AwayFromZero) == vol;
+                    if (isEcho) {
+                        dateTime = lastChange;
+                    }
+                    if (VolumeChange != null && !isEcho) {
                         VolumeChange((int)vol);
                     }
 
