@@ -16,7 +16,8 @@ namespace com.renveto.on {
         /// </summary>
         public static Action<int> VolumeChange;
         /// <summary>
-        /// Time of the last system volume notification; MinValue lets the first set go through.
+        /// Time of the last system volume notification other than the echo of the app's own
+        /// setting; MinValue lets the first set go through.
         /// </summary>
         private static DateTime dateTime = DateTime.MinValue;
 
