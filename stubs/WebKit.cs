@@ -1,6 +1,5 @@
 // Stand-in for Apple's WebKit framework on iOS, written from the app's calls; not its code.
 // No browser engine runs here: a web view keeps what it was asked to load or run.
-using System;
 using System.Collections.Generic;
 using CoreGraphics;
 using Foundation;

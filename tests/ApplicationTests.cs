@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Threading;
-using CoreGraphics;
 using CoreLocation;
 using Shared;
 using Shared.Net;

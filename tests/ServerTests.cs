@@ -1,11 +1,9 @@
-using System;
 using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using com.renveto.on;
-using Foundation;
 using Xunit;
 
 namespace App.Tests

@@ -2,10 +2,7 @@ using System;
 
 using UIKit;
 
-using Foundation;
-using ObjCRuntime;
 using System.Runtime.InteropServices;
-using CoreAnimation;
 using CoreGraphics;
 
 namespace ApiDefinition

@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using Foundation;
 using UIKit;
 using Xamarin.Essentials;
 

@@ -1,4 +1,3 @@
-using CoreGraphics;
 using UIKit;
 
 namespace Shared

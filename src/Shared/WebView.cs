@@ -1,7 +1,6 @@
 using CoreGraphics;
 using System;
 using System.Collections.Generic;
-using System.Dynamic;
 using WebKit;
 using Foundation;
 using ObjCRuntime;

@@ -1,9 +1,7 @@
-using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Text;
 using Foundation;
-using UIKit;
 
 namespace Shared.IO
 {

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Sockets;
 namespace Shared.Net
 {
 	public class NetWiFi

@@ -1,6 +1,5 @@
 using System;
 using NetworkExtension;
-using Foundation;
 namespace Shared.Net
 {
 	public class WifiUtil

@@ -1,7 +1,5 @@
 using System;
 using Foundation;
-using MediaPlayer;
-using Shared;
 using UIKit;
 
 namespace com.renveto.on {
