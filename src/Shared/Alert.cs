@@ -20,7 +20,7 @@ namespace Shared
         /// <summary>
         /// True when a cancel button exists, which tells the handler what index 0 means.
         /// </summary>
-        private bool flag;
+        private bool hasCancelButton;
 
 
         public Action<Alert, bool> ResultEventHandler;
@@ -51,7 +51,7 @@ namespace Shared
                     if (e.ButtonIndex == 0)
                     {
                         //取消
-                        if (flag)
+                        if (hasCancelButton)
                         {
                             this.ResultEventHandler?.Invoke(this, false);
                         }
@@ -74,7 +74,7 @@ namespace Shared
             {
                 myUIAlertView.AddButton(cancelButtonText);
                 // Cancel takes index 0, which pushes OK to index 1.
-                flag = true;
+                hasCancelButton = true;
             }
 
 

@@ -518,8 +518,8 @@ namespace Shared
                 byte red = (byte)(backgroundColor / 256 / 256 % 256);
                 byte green = (byte)(backgroundColor / 256 % 256);
                 byte blue = (byte)(backgroundColor % 256);
-                byte Alpha = (byte)(backgroundColor / 256 / 256 / 256 % 256);
-                uiView.BackgroundColor = UIColor.FromRGBA(red, green, blue, Alpha);
+                byte alpha = (byte)(backgroundColor / 256 / 256 / 256 % 256);
+                uiView.BackgroundColor = UIColor.FromRGBA(red, green, blue, alpha);
             }
         }
 
@@ -798,11 +798,11 @@ namespace Shared
             uiView.Layer.MasksToBounds = true;
             uiView.Layer.CornerRadius = Radius;
             uiView.Layer.BorderWidth = BorderWidth;
-            byte a = (byte)(borderColor / 256 / 256 % 256);
-            byte r = (byte)(borderColor / 256 % 256);
-            byte g = (byte)(borderColor % 256);
-            byte b = (byte)(borderColor / 256 / 256 / 256 % 256);
-            uiView.Layer.BorderColor = new CGColor(a / 255.0f, r / 255.0f, g / 255.0f, b / 255.0f);
+            byte r = (byte)(borderColor / 256 / 256 % 256);
+            byte g = (byte)(borderColor / 256 % 256);
+            byte b = (byte)(borderColor % 256);
+            byte a = (byte)(borderColor / 256 / 256 / 256 % 256);
+            uiView.Layer.BorderColor = new CGColor(r / 255.0f, g / 255.0f, b / 255.0f, a / 255.0f);
         }
 
         uint borderWidth = 0;

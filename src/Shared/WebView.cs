@@ -21,7 +21,7 @@ namespace Shared
             [Weak]
             private WebView webView;
 
-            public InnerWKWebView(WebView webView, CGRect cGRect, WKWebViewConfiguration wKWebViewConfiguration) : base(cGRect, wKWebViewConfiguration)
+            public InnerWKWebView(WebView webView, CGRect frame, WKWebViewConfiguration configuration) : base(frame, configuration)
             {
                 this.webView = webView;
             }
@@ -115,27 +115,27 @@ namespace Shared
         {
             string[] arr = url.Split("?", StringSplitOptions.None);
             url = arr[0];
-            string parBody = null;
+            string query = null;
             if (1 < arr.Length)
             {
-                parBody = arr[1];
+                query = arr[1];
             }
             if (url.EndsWith(".html"))
             {
                 url = url.Substring(0, url.Length - ".html".Length);
             }
-            var nsUrl = NSBundle.MainBundle.PathForResource(url, "html");
-            if (parBody == null)
+            var path = NSBundle.MainBundle.PathForResource(url, "html");
+            if (query == null)
             {
-                var urll = new NSUrl(nsUrl, false);
-                uiWebView.LoadFileUrl(urll, urll);
+                var fileUrl = new NSUrl(path, false);
+                uiWebView.LoadFileUrl(fileUrl, fileUrl);
             }
             else
             {
                 // The query is joined onto a file URL by hand, because the bundle lookup only
                 // returns a plain path.
-                var urll = NSUrl.FromString("file://" + nsUrl + "?" + parBody);
-                uiWebView.LoadFileUrl(urll, urll);
+                var fileUrl = NSUrl.FromString("file://" + path + "?" + query);
+                uiWebView.LoadFileUrl(fileUrl, fileUrl);
             }
         }
         public void LoadHTMLString(string htmlStr)

@@ -13,10 +13,10 @@ namespace Shared.Net
 				// The completion reports success as a null error; "already associated" is treated
 				// as success too, so reconnecting to the current network is not reported as a
 				// failure.
-				NEHotspotConfigurationManager.SharedManager.ApplyConfiguration (hotspotConfiguration, (obj) => {
+				NEHotspotConfigurationManager.SharedManager.ApplyConfiguration (hotspotConfiguration, (error) => {
 				// Skipped when action is null; the configuration is still applied.
 				if (action != null) {
-					if (obj == null || obj.ToString ().Contains ("already associated"))
+					if (error == null || error.ToString ().Contains ("already associated"))
 						action (true);
 					else
 						action (false);

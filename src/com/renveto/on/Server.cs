@@ -104,19 +104,19 @@ namespace com.renveto.on
         /// <summary>
         /// Queues one asynchronous accept; it does nothing once the listener is stopped.
         /// </summary>
-        static void beginGetContext(HttpListener listerner)
+        static void beginGetContext(HttpListener listener)
         {
             try
             {
-                if (listerner == null || !listerner.IsListening) return;
-                listerner.BeginGetContext(getContextCallBack, null);
+                if (listener == null || !listener.IsListening) return;
+                listener.BeginGetContext(getContextCallBack, null);
             }
             catch
             {
                 // On failure, waits 1 ms and retries; this keeps recursing while BeginGetContext
                 // keeps throwing.
                 System.Threading.Thread.Sleep(1);
-                beginGetContext(listerner);
+                beginGetContext(listener);
             }
         }
 
@@ -129,7 +129,7 @@ namespace com.renveto.on
             try
             {
                 httpListenerContext = listener.EndGetContext(ar);
-                manager(httpListenerContext);
+                serveFile(httpListenerContext);
             }
             catch
             {
@@ -142,7 +142,7 @@ namespace com.renveto.on
         /// Serves the file named by the first query value; a missing or rejected file gets an empty
         /// 200 response.
         /// </summary>
-        static void manager(HttpListenerContext httpListenerContext)
+        static void serveFile(HttpListenerContext httpListenerContext)
         {
             HttpListenerResponse httpListenerResponse = null;
             try
@@ -150,10 +150,10 @@ namespace com.renveto.on
                 httpListenerResponse = httpListenerContext.Response;
                 httpListenerResponse.StatusCode = (int)HttpStatusCode.OK;
                 httpListenerResponse.ContentEncoding = Encoding.UTF8;
-                string blogUrl = httpListenerContext.Request.RawUrl;
+                string rawUrl = httpListenerContext.Request.RawUrl;
                 // GetFileName keeps only text after the last slash, so the query string comes
                 // along with it.
-                string filename = Path.GetFileName(blogUrl);
+                string filename = Path.GetFileName(rawUrl);
                 // Only the first query value is used; its key is ignored.
                 NameValueCollection queryStrings = HttpUtility.ParseQueryString(filename);
                 if (queryStrings.Count > 0)

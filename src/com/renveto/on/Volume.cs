@@ -51,12 +51,12 @@ namespace com.renveto.on {
         public static void Init() {
             // Listens for a private system notification name; the user info keys below come from
             // it too.
-            NSNotificationCenter.DefaultCenter.AddObserver(new NSString("AVSystemController_SystemVolumeDidChangeNotification"), new Action<NSNotification>(obj => {
+            NSNotificationCenter.DefaultCenter.AddObserver(new NSString("AVSystemController_SystemVolumeDidChangeNotification"), new Action<NSNotification>(notification => {
 
                 // Reports only while the app is active, state 0, and only for the Audio/Video
                 // category.
                 if (UIApplication.SharedApplication.ApplicationState != 0
-                    || "Audio/Video" != obj.UserInfo.ObjectForKey(new NSString("AVSystemController_AudioCategoryNotificationParameter"))?.ToString()
+                    || "Audio/Video" != notification.UserInfo.ObjectForKey(new NSString("AVSystemController_AudioCategoryNotificationParameter"))?.ToString()
                 ) {
                     return;
                 }
@@ -64,7 +64,7 @@ namespace com.renveto.on {
                 // second block on MusicVolume; the echo of the app's own setting puts it back.
                 var lastChange = dateTime;
                 dateTime = DateTime.Now;
-                var value = obj.UserInfo.ObjectForKey(new NSString("AVSystemController_AudioVolumeNotificationParameter"));
+                var value = notification.UserInfo.ObjectForKey(new NSString("AVSystemController_AudioVolumeNotificationParameter"));
                 if (value == null) {
                     return;
                 }
