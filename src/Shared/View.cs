@@ -658,10 +658,10 @@ namespace Shared
                     case Animate.LeftToRight:
                         // The flip is posted through a short task, so it starts on a later
                         // main-thread pass rather than inside this setter.
-                        System.Threading.Tasks.Task.Run(() => { Thread.Sleep(1); Application.RunOnMainThread(() => { UIView.BeginAnimations(""); UIView.SetAnimationCurve(0); UIView.SetAnimationDuration(1.0); UIView.SetAnimationTransition(UIViewAnimationTransition.FlipFromLeft, RealView, true); UIView.CommitAnimations(); }); });
+                        System.Threading.Tasks.Task.Run(() => { Thread.Sleep(1); Application.RunOnMainThread(() => { UIView.BeginAnimations(""); UIView.SetAnimationCurve(UIViewAnimationCurve.EaseInOut); UIView.SetAnimationDuration(1.0); UIView.SetAnimationTransition(UIViewAnimationTransition.FlipFromLeft, RealView, true); UIView.CommitAnimations(); }); });
                         break;
                     case Animate.RightToLeft:
-                        System.Threading.Tasks.Task.Run(() => { Thread.Sleep(1); Application.RunOnMainThread(() => { UIView.BeginAnimations(""); UIView.SetAnimationCurve(0); UIView.SetAnimationDuration(1.0); UIView.SetAnimationTransition(UIViewAnimationTransition.FlipFromRight, RealView, true); UIView.CommitAnimations(); }); });
+                        System.Threading.Tasks.Task.Run(() => { Thread.Sleep(1); Application.RunOnMainThread(() => { UIView.BeginAnimations(""); UIView.SetAnimationCurve(UIViewAnimationCurve.EaseInOut); UIView.SetAnimationDuration(1.0); UIView.SetAnimationTransition(UIViewAnimationTransition.FlipFromRight, RealView, true); UIView.CommitAnimations(); }); });
                         break;
                     case Animate.Rotation:
                         // A running rotation goes on; a second one would stack on it.

@@ -53,9 +53,8 @@ namespace com.renveto.on {
             // it too.
             NSNotificationCenter.DefaultCenter.AddObserver(new NSString("AVSystemController_SystemVolumeDidChangeNotification"), new Action<NSNotification>(notification => {
 
-                // Reports only while the app is active, state 0, and only for the Audio/Video
-                // category.
-                if (UIApplication.SharedApplication.ApplicationState != 0
+                // Reports only while the app is active, and only for the Audio/Video category.
+                if (UIApplication.SharedApplication.ApplicationState != UIApplicationState.Active
                     || "Audio/Video" != notification.UserInfo.ObjectForKey(new NSString("AVSystemController_AudioCategoryNotificationParameter"))?.ToString()
                 ) {
                     return;
