@@ -44,7 +44,7 @@ namespace Shared
                     return 1.0;
                 }
                 var modelStr = modelCode.Replace("iPhone", "").Split(',')[0];
-                var model = 1.0;
+                double model;
                 if (!double.TryParse(modelStr, out model))
                 {
                     return 1.0;

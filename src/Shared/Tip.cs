@@ -11,7 +11,7 @@ namespace Shared
         {
             // The default is opaque dark grey, with red, green and blue all 50, packed as
             // 0xAARRGGBB.
-            BackgroundColor = (0xFFu << 24) | (uint)(50 << 16) | (uint)(50 << 8) | (uint)50;
+            BackgroundColor = (0xFFu << 24) | (50 << 16) | (50 << 8) | 50;
         }
 
         public int CloseTime { get; set; }

@@ -716,7 +716,7 @@ namespace Shared
         /// </summary>
         bool IsSetAloneRadius;
         float mAloneRadius;
-		float mRadiusId;
+		int mRadiusId;
         /// <summary>
         /// 单独设置圆角大小,id位 用于表示这些圆角的位掩码,可能的值包括:
         ///  UIRectCornerTopLeft 左上

@@ -75,7 +75,7 @@ namespace Shared
 
             public override void DidFinishNavigation(WKWebView webView, WKNavigation navigation)
             {
-                RENVETOUtils.WriteLine($"WKWebView DidFinishNavigation");
+                RENVETOUtils.WriteLine("WKWebView DidFinishNavigation");
                 // Raised after every finished navigation, not just the first load.
                 _WebView.DidFinishAction?.Invoke();
             }

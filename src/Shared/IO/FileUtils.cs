@@ -74,7 +74,7 @@ namespace Shared.IO
 			if (fileName == null) return "";
 			if (File.Exists(fileName)) return fileName;
 			if (File.Exists(Path.Combine(Application.RootPath, fileName))) return Path.Combine(Application.RootPath, fileName);
-			string path = null;
+			string path;
 			// With no skin set, files come from the "Phone" folder.
 			if (Application.Skin == null)
 			{
@@ -152,7 +152,7 @@ namespace Shared.IO
 		/// <param name="fileName">File name.</param>
 		public static byte[] ReadFile(string fileName)
 		{
-			FileStream fileStream = null; ;
+			FileStream fileStream = null;
 			try
 			{
 				// Search order: bundle, then RootPath, then the name as given.
@@ -213,8 +213,7 @@ namespace Shared.IO
 		public static Stream GetStreamFromResource(string path)
 		{
 			// The caller owns the returned stream and must dispose it.
-			var stream = new FileStream(path, FileMode.Open, FileAccess.Read);
-			return stream;
+			return new FileStream(path, FileMode.Open, FileAccess.Read);
 		}
 		/// <summary>
 		/// 文件的根路径

@@ -125,7 +125,7 @@ namespace com.renveto.on
             // Queues the next accept before handling this request, so requests are served
             // concurrently.
             beginGetContext(listener);
-            HttpListenerContext httpListenerContext = null;
+            HttpListenerContext httpListenerContext;
             try
             {
                 httpListenerContext = listener.EndGetContext(ar);
@@ -172,7 +172,7 @@ namespace com.renveto.on
                                 int numBytesRead = fsSource.Read(bytes, 0, bytes.Length);
                                 if (numBytesRead <= 0) break;
                                 httpListenerResponse.OutputStream.Write(bytes, 0, numBytesRead);
-                            };
+                            }
                         }
                     }
                 }
